@@ -136,6 +136,7 @@ public class Clean : MonoBehaviour {
         // nine.
         if (Random.Range(1, 10) > 4) {
             Instantiate(CoinDropPrefab, new Vector3(transform.position.x + xMove, transform.position.y + yMove, 0), Quaternion.identity, BubbleContent);
+            MainControllerHelper.coins++;
         }
     }
 
