@@ -96,7 +96,7 @@ public class Clean : MonoBehaviour {
                 PlaySoundEffect();
                 // The bubble timer counts down only while scrubbing, so bubbles and coins appear
                 // every 0.25 seconds of actual scrubbing, with the first one after 0.02 seconds.
-                bubbleTimer -= 1 * Time.deltaTime;
+                bubbleTimer -= Time.deltaTime;
                 dirtyAlpha = dirty.color.a;
                 dirtyAlpha -= 0.25f * Time.deltaTime;
                 dirty.color = new Color(1, 1, 1, dirtyAlpha);
