@@ -36,7 +36,7 @@ namespace UnityEngine {
         }
 
         public void SendMessage(string methodName) {
-            foreach (var component in components.ToArray()) {
+            foreach (var component in components) {
                 if (!destroyed) {
                     component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(component, null);
                 }
@@ -118,12 +118,7 @@ namespace UnityEngine.SceneManagement {
     public static class SceneManager {
         public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 
-        public static void LoadScene(string sceneName) {
-            if (!scenes.TryGetValue(sceneName, out var load)) {
-                throw new ArgumentException($"Scene '{sceneName}' is not in the build settings");
-            }
-            load();
-        }
+        public static void LoadScene(string sceneName) => scenes[sceneName]();
     }
 }
 
